@@ -65,8 +65,8 @@ namespace Main
         }
         private bool CheckDay(int now)
         {
-            // Both bounds count as day: with 7 and 19, hour 19 is day and 20 is night.
-            if (times[0] <= now && now <= times[1])
+            // Day runs from times[0] up to, not including, times[1]: with 7 and 19, hour 18 is day and 19 is night.
+            if (times[0] <= now && now < times[1])
                 return true;
             return false;
         }
