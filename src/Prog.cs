@@ -55,8 +55,10 @@ namespace Main
                 Console.ReadKey();
                 return; //Force user to have a file here.
             }
-            Console.WriteLine(Environment.CurrentDirectory + "\\" + thePath);
-            SystemParametersInfo(20, 0, Environment.CurrentDirectory + "\\" + thePath, 3);
+            if (Path.IsPathRooted(thePath) == false)
+                thePath = Environment.CurrentDirectory + "\\" + thePath;
+            Console.WriteLine(thePath);
+            SystemParametersInfo(20, 0, thePath, 3);
         }
         //ConfigFile with format: <day_back_file.jpg>\n <time_in_24h_to_became_day>\n <night_back_file.jpg>\n <time_in_24h_to_became_night>\n
         private int GetCurrentHour()

@@ -27,6 +27,12 @@ out=$(dotnet "$program")
 wallpaper moon.jpg
 report "the night picture from the hour the night begins" $?
 
+fresh; mkdir pics; touch pics/sun.jpg pics/moon.jpg
+printf '%s\n%s\n%s\n%s\n' "$dir/pics/sun.jpg" $hour "$dir/pics/moon.jpg" $((hour + 1)) > .conf
+out=$(dotnet "$program")
+grep -qFx "user32: SystemParametersInfo action 20, picture $dir/pics/sun.jpg, flags 3" <<<"$out"
+report "an absolute picture path in .conf, passed on as written" $?
+
 fresh; touch day night
 if [ $hour -ge 7 ] && [ $hour -lt 19 ]; then picture=day; else picture=night; fi
 out=$(dotnet "$program")
